@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Concurrent;
+using System.Text;
 using System.Timers;
 
 namespace common.lanvitia.net
@@ -48,6 +50,53 @@ namespace common.lanvitia.net
             logTimer.Elapsed += new ElapsedEventHandler(LogTimer_Elapsed);
             // The timer starts at construction and keeps firing for the life of the process.
             logTimer.Enabled = true;
+        }
+
+        /// <summary>
+        /// The shared instance, made on first use.
+        /// </summary>
+        public static LogHelper Instance
+        {
+            get
+            {
+                lock (_lock)
+                {
+                    if (logger == null)
+                    {
+                        logger = new LogHelper();
+                    }
+                    return logger;
+                }
+            }
+        }
+
+        /// <summary>
+        /// Queues a message for logs/loggerName.log and returns at once; the timer writes it.
+        /// </summary>
+        public void WriteLog(string loggerName, string message)
+        {
+            LogEntity entity = new LogEntity();
+            entity.Time = DateTime.Now;
+            entity.Message = message;
+            entity.LoggerName = loggerName;
+            entity.Filename = Utils.MyMapPath("logs/" + loggerName + ".log");
+            logQueue.Enqueue(entity);
+        }
+
+        /// <summary>
+        /// Drains the queue in order; the lock keeps two ticks from interleaving entries.
+        /// </summary>
+        private void LogTimer_Elapsed(object sender, ElapsedEventArgs e)
+        {
+            lock (logQueue)
+            {
+                LogEntity entity;
+                while (logQueue.TryDequeue(out entity))
+                {
+                    RollingFlatFile file = GlobalLoggers.GetLogger(entity.Filename, Encoding.UTF8, fileMaxSize / 1024, 1);
+                    file.Write(entity.Time.ToString("yyyy-MM-dd HH:mm:ss.fff") + " " + entity.Message);
+                }
+            }
         }
     }
 }

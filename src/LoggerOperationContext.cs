@@ -153,5 +153,13 @@ namespace common.lanvitia.net
             GlobalTraceIsOn = Site.GlobalTraceIsOn;
         }
 
+        /// <summary>
+        /// Releases the message buffer.
+        /// </summary>
+        public void Dispose()
+        {
+            MessageBuffer.Dispose();
+        }
+
     }
 }

@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace common.lanvitia.net
@@ -40,6 +43,71 @@ namespace common.lanvitia.net
             public void Dispose()
             {
                 RollOver();
+            }
+
+            /// <summary>
+            /// Appends one line, opening the file on first use, and rolls over once the size limit is reached.
+            /// </summary>
+            public void Write(string message)
+            {
+                if (writer == null)
+                {
+                    Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file.fileName)));
+                    writer = new StreamWriter(file.fileName, true, file.encoding);
+                }
+                writer.WriteLine(message);
+                writer.Flush();
+                if (PerformsRolling && writer.BaseStream.Length >= file.RollSizeInBytes)
+                {
+                    RollOver();
+                }
+            }
+
+            /// <summary>
+            /// Closes the writer, moves the file to a time-stamped archive and deletes the archives past
+            /// MaxNumberOfRollingLogs.
+            /// </summary>
+            public void RollOver()
+            {
+                if (writer != null)
+                {
+                    writer.Close();
+                    writer = null;
+                }
+                if (!PerformsRolling || !File.Exists(file.fileName))
+                {
+                    return;
+                }
+                FileInfo current = new FileInfo(file.fileName);
+                string name = Path.GetFileNameWithoutExtension(current.Name) + ".";
+                string stamp = DateTime.Now.ToString(file.timeStampPattern);
+                List<FileInfo> archives = new List<FileInfo>();
+                int counter = -1;
+                foreach (FileInfo info in current.Directory.GetFiles(name + "*" + current.Extension))
+                {
+                    int length = info.Name.Length - name.Length - current.Extension.Length;
+                    string middle = length < stamp.Length ? string.Empty : info.Name.Substring(name.Length, length);
+                    DateTime time;
+                    if (middle.Length > 0 && middle.Substring(stamp.Length).All(char.IsDigit)
+                        && DateTime.TryParseExact(middle.Substring(0, stamp.Length), file.timeStampPattern, null, DateTimeStyles.None, out time))
+                    {
+                        archives.Add(info);
+                        if (middle.StartsWith(stamp, StringComparison.Ordinal))
+                        {
+                            counter = Math.Max(counter, middle.Length == stamp.Length ? 0 : int.Parse(middle.Substring(stamp.Length)));
+                        }
+                    }
+                }
+                // A time stamp already taken gets the next counter; a digit sorts after the extension's dot,
+                // so the counted name still sorts newest first.
+                string archive = name + stamp + (counter < 0 ? string.Empty : (counter + 1).ToString("D3")) + current.Extension;
+                current.MoveTo(Path.Combine(current.DirectoryName, archive));
+                archives.Add(current);
+                archives.Sort(FILECOMPARISON);
+                for (int i = file.MaxNumberOfRollingLogs; i < archives.Count; i++)
+                {
+                    archives[i].Delete();
+                }
             }
         }
 
@@ -109,6 +177,25 @@ namespace common.lanvitia.net
         public string HeaderInfo
         {
             get { return headerinfo; }
+        }
+
+        /// <summary>
+        /// Writes one line to the file, rolling it over when it has grown past RollSizeInBytes.
+        /// </summary>
+        public void Write(string message)
+        {
+            lock (syncRoot)
+            {
+                disposer.Write(message);
+            }
+        }
+
+        private void InternalClose()
+        {
+            lock (syncRoot)
+            {
+                disposer.Dispose();
+            }
         }
 
         public void Dispose()

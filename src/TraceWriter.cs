@@ -5,7 +5,7 @@ using System.Security.Permissions;
 
 namespace common.lanvitia.net
 {
-    public sealed partial class TraceWriter : IDisposable, ILogger
+    public sealed partial class TraceWriter : MarshalByRefObject, IDisposable, ILogger
     {
         RollingFlatFile file;
         Encoding encoding;
@@ -51,6 +51,79 @@ namespace common.lanvitia.net
             this.callerInLog = caller_in_log;
             this.callerIdentityInLog = callerIdentityInLog;
             this.log_asynchronously = log_asynchronously;
+            this.file = GetFile("global");
+        }
+
+        /// <summary>
+        /// Writes one entry to logs/loggerID.log, prefixed with the names the flags ask for and the
+        /// direction; a hex dump goes on the next line.
+        /// </summary>
+        public void Write(string loggerID, string logMessage, LogMessageDirection direction, string hexdump)
+        {
+            StringBuilder entry = new StringBuilder();
+            if (name_in_log)
+            {
+                entry.Append("[" + loggerID + "] ");
+            }
+            if (sponsor_in_log)
+            {
+                entry.Append("[" + sponsorNameInLog + "] ");
+            }
+            if (callerInLog)
+            {
+                entry.Append("[" + callerIdentityInLog + "] ");
+            }
+            if (direction != LogMessageDirection.None)
+            {
+                entry.Append(direction + " ");
+            }
+            entry.Append(logMessage);
+            if (!string.IsNullOrEmpty(hexdump))
+            {
+                entry.Append(Environment.NewLine + hexdump);
+            }
+            WriteEntry(GetFile(loggerID), loggerID, entry.ToString());
+        }
+
+        public void Write(string loggerID, string logMessage, string hexdump)
+        {
+            Write(loggerID, logMessage, LogMessageDirection.None, hexdump);
+        }
+
+        /// <summary>
+        /// Writes "[category] message" to logs/global.log.
+        /// </summary>
+        public void GlobalWrite(string message, LogMessageCategory category)
+        {
+            WriteEntry(file, "global", "[" + category + "] " + message);
+        }
+
+        /// <summary>
+        /// Closes logs/global.log; the next entry opens it again.
+        /// </summary>
+        public void Close()
+        {
+            file.Dispose();
+        }
+
+        private RollingFlatFile GetFile(string loggerName)
+        {
+            return GlobalLoggers.GetLogger(Utils.MyMapPath("logs/" + loggerName + ".log"), encoding, rollKBThreshold, maxRollKBLogs);
+        }
+
+        /// <summary>
+        /// Queues the entry for LogHelper when logging asynchronously, else writes it at once.
+        /// </summary>
+        private void WriteEntry(RollingFlatFile logFile, string loggerName, string message)
+        {
+            if (log_asynchronously)
+            {
+                LogHelper.Instance.WriteLog(loggerName, message);
+            }
+            else
+            {
+                logFile.Write(DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + " " + message);
+            }
         }
 
         public long LogKByteThreshold
