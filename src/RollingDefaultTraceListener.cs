@@ -27,5 +27,14 @@ namespace common.lanvitia.net
         {
             WriteLine(message);
         }
+
+        /// <summary>
+        /// The indent is written as it is, not sent to WriteLine, so it can't ask for another indent.
+        /// </summary>
+        protected override void WriteIndent()
+        {
+            NeedIndent = false;
+            base.Write(new string(' ', IndentLevel * IndentSize));
+        }
     }
 }

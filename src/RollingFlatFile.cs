@@ -129,10 +129,9 @@ namespace common.lanvitia.net
         }
 
         /// <summary>
-        /// The default pattern uses 12-hour "hh" with no AM/PM marker, so morning and evening times
-        /// give the same text.
+        /// The default pattern uses 24-hour "HH", so archive names sort by time across the day.
         /// </summary>
-        public RollingFlatFile(Encoding encoding, string fileName, long rollSizeKB = 1024, int maxNumberOfRollingLogs = 1, string timestampPattern = "yyyy-MM-dd [hh-mm-ss]")
+        public RollingFlatFile(Encoding encoding, string fileName, long rollSizeKB = 1024, int maxNumberOfRollingLogs = 1, string timestampPattern = "yyyy-MM-dd [HH-mm-ss]")
         {
             this.encoding = encoding;
             this.fileName = fileName;

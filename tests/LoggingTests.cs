@@ -64,6 +64,18 @@ namespace common.lanvitia.net.Tests
         }
 
         [Fact]
+        public void TraceListenerWritesIndentedLines()
+        {
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".log");
+            RollingDefaultTraceListener listener = new RollingDefaultTraceListener(1024, 1);
+            ((DefaultTraceListener)listener).LogFileName = path;
+            listener.IndentLevel = 2;
+            listener.Write("indented");
+            Assert.Equal(new string(' ', 8) + "indented", ReadLines(path).Single());
+            File.Delete(path);
+        }
+
+        [Fact]
         public void SynchronousWriterPrefixesEntriesByFlags()
         {
             string id = "sync-" + Guid.NewGuid().ToString("N");
