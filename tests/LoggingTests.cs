@@ -107,13 +107,21 @@ namespace common.lanvitia.net.Tests
                 writer.Write(id, "entry " + i.ToString("D2") + new string('y', 30), "");
             }
 
+            // A read that meets a roll in progress finds a file gone, and is tried again.
             Stopwatch watch = Stopwatch.StartNew();
-            while (!LinesOldestFirst(path).Any(line => line.Contains("entry 59")) && watch.Elapsed < TimeSpan.FromSeconds(5))
+            string[] lines = new string[0];
+            while (!lines.Any(line => line.Contains("entry 59")) && watch.Elapsed < TimeSpan.FromSeconds(5))
             {
                 Thread.Sleep(50);
+                try
+                {
+                    lines = LinesOldestFirst(path);
+                }
+                catch (IOException)
+                {
+                }
             }
             Assert.Single(ArchivesOf(path));
-            string[] lines = LinesOldestFirst(path);
             Assert.All(lines, line => Assert.Matches(Stamp + @"entry \d{2}y{30}$", line));
             int first = 60 - lines.Length;
             Assert.Equal(Enumerable.Range(first, lines.Length).Select(i => "entry " + i.ToString("D2")), lines.Select(line => line.Substring(24, 8)));
