@@ -12,9 +12,9 @@ namespace common.lanvitia.net
 {
     public sealed partial class LoggerOperationContext : IDisposable
     {
-        private string serverActivityGuidStr;
+        private string sponsorGroupStr;
 
-        private string clientActivityGuidStr;
+        private string callerIdentityStr;
 
         internal readonly IConfigurationSite Site;
 
@@ -47,23 +47,23 @@ namespace common.lanvitia.net
         internal bool IsCancelSignaled { get; }
 
         /// <summary>
-        /// Returns the server activity value; there is no setter, so it stays null unless set
+        /// Returns the sponsor group; there is no setter, so it stays null unless set
         /// inside this class.
         /// </summary>
         internal string SponsorGroup
         {
-            get { return serverActivityGuidStr; }
+            get { return sponsorGroupStr; }
         }
 
         internal string SponsorName
         {
-            get { return serverActivityObjUri; }
-            set { serverActivityObjUri = value; }
+            get { return sponsorNameStr; }
+            set { sponsorNameStr = value; }
         }
 
         internal string CallerIdentity
         {
-            get { return clientActivityGuidStr; }
+            get { return callerIdentityStr; }
         }
 
         internal string TID
@@ -85,7 +85,7 @@ namespace common.lanvitia.net
 
         internal static string CompanyName;
 
-        private string serverActivityObjUri;
+        private string sponsorNameStr;
 
         private string TIDStr;
 
