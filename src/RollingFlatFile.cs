@@ -116,7 +116,7 @@ namespace common.lanvitia.net
         private Disposer disposer;
         private string fileName;
         protected object syncRoot = new object();
-        private long m_RollingSizeKB;
+        private long m_RollSizeInBytes;
         private int m_maxNumberOfRollingLogs;
         private string headerinfo = string.Empty;
 
@@ -135,8 +135,7 @@ namespace common.lanvitia.net
         {
             this.encoding = encoding;
             this.fileName = fileName;
-            // Converts KB to bytes: the default 1024 KB gives 1,048,576 bytes. The property name
-            // aside, the field stores bytes.
+            // Converts KB to bytes: the default 1024 KB gives 1,048,576 bytes.
             RollSizeInBytes = rollSizeKB * 1024;
             timeStampPattern = timestampPattern;
             MaxNumberOfRollingLogs = maxNumberOfRollingLogs;
@@ -153,11 +152,11 @@ namespace common.lanvitia.net
         {
             get
             {
-                return m_RollingSizeKB;
+                return m_RollSizeInBytes;
             }
             set
             {
-                m_RollingSizeKB = value;
+                m_RollSizeInBytes = value;
             }
         }
 
