@@ -9,7 +9,7 @@ namespace common.lanvitia.net
     {
         RollingFlatFile file;
         Encoding encoding;
-        bool name_in_log;
+        bool identity_in_log;
         bool sponsor_in_log;
         bool log_asynchronously;
 
@@ -44,8 +44,7 @@ namespace common.lanvitia.net
             // The sponsor name written to the log is stored separately from SponsorName, which
             // starts empty and is only changed by its setter.
             this.sponsorNameInLog = sponsorNameInLog;
-            // The identity flag is stored as name_in_log.
-            this.name_in_log = identity_in_log;
+            this.identity_in_log = identity_in_log;
             this.sponsor_in_log = sponsor_in_log;
             // The caller flag is stored as callerInLog.
             this.callerInLog = caller_in_log;
@@ -61,7 +60,7 @@ namespace common.lanvitia.net
         public void Write(string loggerID, string logMessage, LogMessageDirection direction, string hexdump)
         {
             StringBuilder entry = new StringBuilder();
-            if (name_in_log)
+            if (identity_in_log)
             {
                 entry.Append("[" + loggerID + "] ");
             }
