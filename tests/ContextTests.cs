@@ -3,6 +3,9 @@ using System.Runtime.Remoting;
 using System.Text;
 using Xunit;
 
+// Mono can crash when an AppDomain is made or unloaded while other tests load assemblies, so tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace common.lanvitia.net.Tests
 {
     public class ContextTests
